@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace MineSweeperEngine.Tests
+{
+    /// <summary>
+    /// Runs the real Program.Main with Console swapped, so these tests share one collection and
+    /// never run in parallel.
+    /// </summary>
+    [Collection("Console")]
+    public class ProgramTests
+    {
+        private static string[] run(string input, params string[] args)
+        {
+            TextReader oldIn = Console.In;
+            TextWriter oldOut = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            try
+            {
+                typeof(Program).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
+            return output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        [Fact]
+        public void gameAgainstBoardProgram()
+        {
+            string[] won = run("", "4", "3", "0");
+            Assert.Equal(13, won.Length);
+            Assert.All(won[..12], line => Assert.Matches(@"^\[\d,\d\]$", line));
+            Assert.Equal("Succeded!!", won[12]);
+
+            string[] lost = run("", "2", "2", "4");
+            Assert.Equal(2, lost.Length);
+            Assert.Equal("FAIL", lost[1]);
+        }
+    }
+}
