@@ -175,9 +175,9 @@ namespace MineSweeperEngine
                 if (!canContainNOTMine(point))
                 {
                     setMine(point);
-                    // Negated coordinates tell the caller this is a mine to mark rather than
-                    // reveal.
-                    return new Point(-point.x, -point.y);
+                    // Coordinates returned as (-x-1, -y-1) tell the caller this is a mine to mark
+                    // rather than reveal.
+                    return new Point(-point.x-1, -point.y-1);
                 }
                 if (!canContainMine(point))
                 {

@@ -40,12 +40,11 @@ namespace MineSweeperEngine
                 Point p = engine.makeMove();
                 revealedTiles++;
                 Console.WriteLine(p);
-                // The engine signals a certain mine by negating both coordinates, so they are
-                // flipped back before use. A mine at [0,0] cannot be signalled this way and is
-                // sent as a reveal.
+                // The engine signals a certain mine as (-x-1, -y-1), so the coordinates are turned
+                // back before use.
                 if (p.x< 0 || p.y< 0)
                 {
-                    p = new Point(-p.x, -p.y);
+                    p = new Point(-p.x-1, -p.y-1);
                     isMine = true;
                 }
                 process.StandardInput.WriteLine("GET " + p.x + " " + p.y);

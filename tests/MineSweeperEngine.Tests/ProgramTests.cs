@@ -42,5 +42,17 @@ namespace MineSweeperEngine.Tests
             Assert.Equal(2, lost.Length);
             Assert.Equal("FAIL", lost[1]);
         }
+
+        [Fact]
+        public void provedMineIsMarked()
+        {
+            // On 2x1 with one mine, a first guess that survives proves the other tile a mine,
+            // [0,0] included, so the game is lost only on its first move.
+            for (int i = 0; i < 8; i++)
+            {
+                string[] lines = run("", "2", "1", "1");
+                Assert.True(lines.Length == 2 ? lines[1] == "FAIL" : lines[2] == "Succeded!!", string.Join(" ", lines));
+            }
+        }
     }
 }
