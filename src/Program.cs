@@ -7,6 +7,19 @@ namespace MineSweeperEngine
     {
         static void Main(string[] args)
         {
+            // A single argument, logic or random, serves that engine over the text protocol on
+            // standard input and output until the input ends.
+            if (args.Length == 1 && (args[0] == "logic" || args[0] == "random"))
+            {
+                MineEngine served = args[0] == "logic" ? new LogicEngine() : new RandomEngine();
+                TextProtocolWrapper wrapper = new TextProtocolWrapper(served);
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    Console.WriteLine(wrapper.receiveMsg(line));
+                }
+                return;
+            }
             // Defaults are used unless exactly three arguments are given.
             int sizeX = 80;
             int sizeY = 60;

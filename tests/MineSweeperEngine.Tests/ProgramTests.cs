@@ -54,5 +54,15 @@ namespace MineSweeperEngine.Tests
                 Assert.True(lines.Length == 2 ? lines[1] == "FAIL" : lines[2] == "Succeded!!", string.Join(" ", lines));
             }
         }
+
+        [Fact]
+        public void servesEnginesOverTextProtocol()
+        {
+            Assert.Equal(new[] { "Logic engine", "OK", "OK", "1 0" },
+                run("NAME\nINIT 3 1 1\nREVEAL 0 0 0\nMAKEMOVE\n", "logic"));
+            Assert.Equal(new[] { "Random engine", "OK", "OK", "1 0" },
+                run("NAME\nINIT 2 1 0\nREVEAL 0 0 1\nMAKEMOVE\n", "random"));
+            Assert.ThrowsAny<Exception>(() => run("HELLO\n", "logic"));
+        }
     }
 }
