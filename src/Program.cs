@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace MineSweeperEngine
 {
@@ -35,7 +36,7 @@ namespace MineSweeperEngine
             LogicEngine engine = new LogicEngine();
             engine.init(sizeX, sizeY, minesCount);
 
-            Process process = new Process();
+            using Process process = new Process();
 
             process.StartInfo.FileName = "MinesVisualizer.exe";
             process.StartInfo.UseShellExecute = false;
@@ -43,6 +44,10 @@ namespace MineSweeperEngine
             process.StartInfo.RedirectStandardOutput = true;
 
             process.Start();
+            // Disposing the process leaves the streams used here open, so they are disposed too,
+            // which ends the board program's input and lets it exit.
+            using StreamWriter boardInput = process.StandardInput;
+            using StreamReader boardOutput = process.StandardOutput;
             process.StandardInput.WriteLine("INIT "+ sizeX + " " + sizeY + " " + minesCount);
             process.StandardOutput.ReadLine();
             // Every tile, mines included, takes one move, so the loop ends after sizeX * sizeY
